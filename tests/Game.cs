@@ -11,7 +11,7 @@ using Xunit;
 
 // Each test runs the player as a new user would: a fresh start, typed commands in, what it printed out.
 public static class Game {
-	static Assembly game ;
+	public static Assembly game ;
 	
 	// A fresh start of the game (its own copy, so every static is new) with the prefs file as given;
 	// returns what the player printed, one "scene ..." screen a show.
