@@ -24,20 +24,16 @@ public class Player {
 					}
 					break;
 				case "click":
-					if(!PointAt(w[1])){
-						break;
-					}
-					Input.SetMouse(true) ;
-					Frame() ;
-					Input.SetMouse(false) ;
-					Frame() ;
-					break;
 				case "press":
 					if(!PointAt(w[1])){
 						break;
 					}
 					Input.SetMouse(true) ;
 					Frame() ;
+					if(w[0] == "click"){
+						Input.SetMouse(false) ;
+						Frame() ;
+					}
 					break;
 				case "drag":
 					Input.mousePosition = new Vector3(float.Parse(w[1]), Screen.height - float.Parse(w[2]), 0) ;
