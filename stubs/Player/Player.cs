@@ -178,14 +178,14 @@ public class Player {
 		DisplayObject o = MovieClipOverlayCameraBehaviour.instance.stage ;
 		foreach(string name in path.Split('/')){
 			DisplayObjectContainer c = o as DisplayObjectContainer ;
-			if(c == null){
-				Console.WriteLine("no stage instance " + path) ;
-				return false ;
-			}
-			o = c.getChildByName(name) ;
-			for(int i = 0; o == null && i < c.children.Count; i++){
+			o = c?.getChildByName(name) ;
+			for(int i = 0; o == null && c != null && i < c.children.Count; i++){
 				o = (c.children[i] as DisplayObjectContainer)?.getChildByName(name) ;
 			}
+		}
+		if(o == null){
+			Console.WriteLine("no stage instance " + path) ;
+			return false ;
 		}
 		float x = o.width/2 ;
 		float y = o.height/2 ;
