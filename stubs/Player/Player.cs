@@ -203,8 +203,9 @@ public class Player {
 		foreach(GameObject go in GameObject.all){
 			string line = go.name ;
 			foreach(Component c in go.components){
-				if(c.Show() != null){
-					line += ", " + c.Show() ;
+				string shown = c.Show() ;
+				if(shown != null){
+					line += ", " + shown ;
 				}
 			}
 			Console.WriteLine(line) ;

@@ -67,7 +67,6 @@ public class wheelUI : MonoBehaviour {
 		if(wheel != null){
 			wheel.visible = !isPause ;
 			wheel.mouseEnabled = !isPause ;
-			wheel.rotation = -angle ;
 		}
 	}
 }
