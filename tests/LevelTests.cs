@@ -22,9 +22,9 @@ public class LevelTests {
 	
 	[Fact]
 	public void HudTimerCountsDownHealthBarFollowsHealthCompleteBarHiddenAtZero () {
-		string[] s = Game.InLevel1("show", "frames 10", "show", "hit 10", "show") ;
-		Assert.Equal(119.986f, Game.Num(s[1], "timer at 600,20 text \""), 3) ;
-		Assert.Equal(0.14f, Game.Num(s[1], "text \"") - Game.Num(s[2], "text \""), 3) ;
+		string[] s = Game.InLevel1("show", "frames 60", "show", "hit 10", "show") ;
+		Assert.Equal(119.983f, Game.Num(s[1], "timer at 600,20 text \""), 3) ;
+		Assert.Equal(1f, Game.Num(s[1], "text \"") - Game.Num(s[2], "text \""), 3) ;
 		Assert.DoesNotContain("completeBar", s[2]) ;
 		Assert.Contains("health/bar at 0,0 scale 0.75,1", s[3]) ;
 	}
@@ -164,7 +164,7 @@ public class LevelTests {
 		Assert.DoesNotContain("completeBar", s[2]) ;
 		Assert.Contains("completeBar/percentTxt at 0,15 text \"100\"", s[3]) ;
 		Assert.DoesNotContain("winTxt", s[4]) ;
-		foreach(string shown in new string[] { "winTxt", "continueBtn", "quitBtn", "moreBtn", "levelScoreTxt", "totalScoreTxt", "starRank at 640,180 frame 3" }){
+		foreach(string shown in new string[] { "winTxt", "continueBtn", "quitBtn", "moreBtn", "levelScoreTxt at 670,280 text \"3460\"", "totalScoreTxt", "starRank at 640,180 frame 3" }){
 			Assert.Contains(shown, s[5]) ;
 		}
 		Assert.DoesNotContain("AcceleBtn", s[5]) ;
@@ -207,7 +207,7 @@ public class LevelTests {
 	
 	[Fact]
 	public void TimeUpEndsWithAScore () {
-		string[] s = Game.InLevel1("frames 8570", "show", "frames 2", "show") ;
+		string[] s = Game.InLevel1("frames 7198", "show", "frames 2", "show") ;
 		Assert.DoesNotContain("timeupTxt", s[1]) ;
 		Assert.Contains("interstitial ad requested", s[1]) ;
 		foreach(string shown in new string[] { "timeupTxt", "restartBtn", "quitBtn", "moreBtn", "levelScoreTxt at 670,280 text \"2050\"" }){

@@ -102,6 +102,8 @@ namespace UnityEngine {
 	
 	public class Time {
 		public static float timeScale = 1 ;
+		// A frame of the player is 1/60 s of game time.
+		public static float deltaTime { get { return timeScale / 60 ; } }
 	}
 	
 	public class Screen {

@@ -342,6 +342,7 @@ public class GameUI : MonoBehaviour {
 			unHideMC(continueBtn);
 			showScoreSystem();
 			txt.visible = false;
+			DetermineStarRank();
 			calculateScore(0);
 			hideAllControlBtn();
 			hideMC(pauseBtn);
@@ -356,8 +357,6 @@ public class GameUI : MonoBehaviour {
 			}
 			PlayerPrefs.SetInt("TotalLevel",WillNoDestroy.TotalLevel);
 			
-			DetermineStarRank();
-			
 			StopAllSounds();
 		}
 		
@@ -365,7 +364,7 @@ public class GameUI : MonoBehaviour {
 			Time.timeScale = 0;
 		}else{
 			Time.timeScale = 1;
-			Timer -= 0.014f;
+			Timer -= Time.deltaTime;
 			string displayTxt = Timer.ToString();
 			txt.text = displayTxt;
 			
