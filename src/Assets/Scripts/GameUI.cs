@@ -365,8 +365,7 @@ public class GameUI : MonoBehaviour {
 		}else{
 			Time.timeScale = 1;
 			Timer -= Time.deltaTime;
-			string displayTxt = Timer.ToString();
-			txt.text = displayTxt;
+			txt.text = Timer.ToString();
 			
 			if(Timer < 0){
 				Timer = 0;
@@ -444,11 +443,8 @@ public class GameUI : MonoBehaviour {
 			completeBar.visible = false;
 		}
 		
-		float num = trigSc.currentPercent;
-		string txt = trigSc.currentPercent.ToString();
-		
-		complete_process.scaleX = num/100;
-		completeTxt.text = txt;	
+		complete_process.scaleX = trigSc.currentPercent/100f;
+		completeTxt.text = trigSc.currentPercent.ToString();
 	}
 	
 	void OnApplicationPause(bool pauseStatus ) {
@@ -888,27 +884,27 @@ public class GameUI : MonoBehaviour {
 		switch(con){
 			case 0:
 				starScore = starcount * 100;
-				healthScore = (int)(Mathf.RoundToInt(Carhealth) * 10);
-				timeScore = (int)(Mathf.RoundToInt(Timer) * 10);
+				healthScore = Mathf.RoundToInt(Carhealth) * 10;
+				timeScore = Mathf.RoundToInt(Timer) * 10;
 				
 				levelScore = starScore + healthScore + timeScore;
 				break;
 			case 1:
 				starScore = starcount * 50;
-				timeScore = (int)(Mathf.RoundToInt(Timer) * 10);
+				timeScore = Mathf.RoundToInt(Timer) * 10;
 				
 				levelScore = timeScore + starScore;
 				break;
 			case 2:
 				starScore = starcount * 50;
-				healthScore = (int)(Mathf.RoundToInt(Carhealth) * 10);
+				healthScore = Mathf.RoundToInt(Carhealth) * 10;
 				
 				levelScore = starScore + healthScore;
 				break;
 			default:
 				starScore = starcount * 100;
-				healthScore = (int)(Mathf.RoundToInt(Carhealth) * 10);
-				timeScore = (int)(Mathf.RoundToInt(Timer) * 10);
+				healthScore = Mathf.RoundToInt(Carhealth) * 10;
+				timeScore = Mathf.RoundToInt(Timer) * 10;
 				levelScore = starScore + healthScore + timeScore;
 				break;
 		}
@@ -932,8 +928,7 @@ public class GameUI : MonoBehaviour {
 			string levelNumber = i.ToString();
 			string finalName = "lvScore" + levelNumber;
 			
-			int lvTemp = PlayerPrefs.GetInt(finalName);
-			totalScore = totalScore + lvTemp;
+			totalScore += PlayerPrefs.GetInt(finalName);
 		}
 	}
 	
