@@ -23,7 +23,7 @@ public class GameUI : MonoBehaviour {
 	private bool isPause;
 	private bool isWin;
 	private bool isLose;
-	private TextField txt;
+	private TextField timerTxt;
 	
 	//WinTry
 	private MovieClip continueBtn;
@@ -333,7 +333,7 @@ public class GameUI : MonoBehaviour {
 		
 		if(countComplete == 120){
 			isPause = true;
-			txt.visible = false;
+			timerTxt.visible = false;
 			isWin = true;
 			
 			unHideMC(winTxt);
@@ -341,7 +341,7 @@ public class GameUI : MonoBehaviour {
 			unHideMC(moreBtn);
 			unHideMC(continueBtn);
 			showScoreSystem();
-			txt.visible = false;
+			timerTxt.visible = false;
 			DetermineStarRank();
 			calculateScore(0);
 			hideAllControlBtn();
@@ -365,13 +365,13 @@ public class GameUI : MonoBehaviour {
 		}else{
 			Time.timeScale = 1;
 			Timer -= Time.deltaTime;
-			txt.text = Timer.ToString();
+			timerTxt.text = Timer.ToString();
 			
 			if(Timer < 0){
 				Timer = 0;
-				txt.text = Timer.ToString();
+				timerTxt.text = Timer.ToString();
 				isPause = true;
-				txt.visible = false;
+				timerTxt.visible = false;
 				Debug.Log("GameOver");
 				AdmobAdManager.admobinstance.LoadInterstitialAds();
 				unHideMC(timeupTxt);
@@ -700,12 +700,12 @@ public class GameUI : MonoBehaviour {
 		moreBtn.addEventListener(MouseEvent.MOUSE_UP,onClickMoreGame);
 		//End
 		
-		txt = gameUI.getChildByName("timer") as TextField;
-		txt.x = (Screen.width/2) - 40;
+		timerTxt = gameUI.getChildByName("timer") as TextField;
+		timerTxt.x = (Screen.width/2) - 40;
 		
 		completeBar = gameUI.getChildByName("completeBar") as MovieClip;
-		completeBar.x = txt.x;
-		completeBar.y = txt.y + txt.height + 40;
+		completeBar.x = timerTxt.x;
+		completeBar.y = timerTxt.y + timerTxt.height + 40;
 		complete_process = completeBar.getChildByName("bar") as MovieClip;
 		completeTxt = completeBar.getChildByName("percentTxt") as TextField;
 		
@@ -823,10 +823,10 @@ public class GameUI : MonoBehaviour {
 		tailLight2.light.enabled = false;
 	}
 	
-	private void setAddMouseHoverEvent(MovieClip e){
-		e.addEventListener(MouseEvent.MOUSE_ENTER, onEnterPlayBtn);
-		e.addEventListener(MouseEvent.MOUSE_LEAVE,onExitPlayBtn);
-		e.addEventListener(MouseEvent.MOUSE_UP,onExitPlayBtn);
+	private void setAddMouseHoverEvent(MovieClip mc){
+		mc.addEventListener(MouseEvent.MOUSE_ENTER, onEnterPlayBtn);
+		mc.addEventListener(MouseEvent.MOUSE_LEAVE,onExitPlayBtn);
+		mc.addEventListener(MouseEvent.MOUSE_UP,onExitPlayBtn);
 	}
 	
 	private void hideMC(MovieClip tar){

@@ -121,7 +121,7 @@ public class MainMenuUI : MonoBehaviour {
 		}
 	}
 	
-	void onClickMoveBtn(CEvent e){
+	void onClickMoreBtn(CEvent e){
 		
 	}
 	
@@ -345,7 +345,7 @@ public class MainMenuUI : MonoBehaviour {
 		backBtn = mainMenu.getChildByName("backBtn") as MovieClip;
 		backBtn.addEventListener(MouseEvent.MOUSE_UP, onClickBackBtn) ;
 
-		moreBtn.addEventListener(MouseEvent.MOUSE_UP, onClickMoveBtn) ;
+		moreBtn.addEventListener(MouseEvent.MOUSE_UP, onClickMoreBtn) ;
 		quitBtn.addEventListener(MouseEvent.MOUSE_UP, onClickQuitBtn) ;
 		MuteBtn.addEventListener(MouseEvent.MOUSE_UP, onClickMuteBtn) ;
 			
@@ -529,7 +529,7 @@ public class MainMenuUI : MonoBehaviour {
 		quitBtn.x = Screen.width/2+40+quitBtn.width/2f ;
 	}
 	
-	void destoryMainMenu () {
+	void destroyMainMenu () {
 		
 		playBtn.removeEventListener( MouseEvent.MOUSE_DOWN, onClickPlayBtn ) ;
 		

@@ -22,7 +22,7 @@ public class TriggerTest : MonoBehaviour {
 		}
 	}
 	
-	#region Triggger Test
+	#region Trigger Test
 	void OnTriggerEnter (Collider other) {
 		if(other.gameObject.name == "BodyCollider1"){
 			countPercent++ ;
